@@ -3,7 +3,7 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using SOLTALIX.Communication;
 using SOLTALIX.Travian.Entities.Gameplay;
-using SOLTALIX.HtmlParser;
+using HtmlAgilityPack;
 
 namespace SOLTALIX.Travian.Entities.Navigation
 {

@@ -2,6 +2,7 @@ namespace SOLTALIX.Threading
 {
     using System;
     using System.Linq;
+    using System.Reactive.Linq;
     using System.Timers;
 
     /// <summary>
@@ -32,7 +33,7 @@ namespace SOLTALIX.Threading
 
             // Each subscription attaches its own Elapsed handler and detaches it on unsubscribe;
             // no ticks are buffered before subscribing.
-            elapsed = Observable.FromEvent<ElapsedEventHandler, ElapsedEventArgs>(handler => (s, args) => handler(s, args), e => timer.Elapsed += e, e => timer.Elapsed -= e)
+            elapsed = Observable.FromEventPattern<ElapsedEventHandler, ElapsedEventArgs>(handler => (s, args) => handler(s, args), e => timer.Elapsed += e, e => timer.Elapsed -= e)
                 .Select(args => args.EventArgs);
         }
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using SOLTALIX.Extensions;
-using SOLTALIX.HtmlParser;
+using HtmlAgilityPack;
 using SOLTALIX.Travian.Entities.Economic;
 
 namespace SOLTALIX.Travian.Entities.Heroic

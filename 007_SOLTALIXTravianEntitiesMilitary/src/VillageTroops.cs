@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using SOLTALIX.Extensions;
-using SOLTALIX.HtmlParser;
+using HtmlAgilityPack;
 using SOLTALIX.Travian;
 
 namespace SOLTALIX.Travian.Entities.Military

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reactive.Linq;
 using SOLTALIX.Extensions;
 
 namespace SOLTALIX.Travian.Entities.Movements
@@ -20,7 +21,7 @@ namespace SOLTALIX.Travian.Entities.Movements
             Func<EventHandler<MovementEventArgs>, EventHandler<MovementEventArgs>> convert = handler => new EventHandler<MovementEventArgs>(handler.Invoke);
             // Completed is attached only while someone subscribes. With no subscriber, reaching
             // zero raises nothing observable.
-            Completeds = from iEvent in Observable.FromEvent<EventHandler<MovementEventArgs>, MovementEventArgs>(
+            Completeds = from iEvent in Observable.FromEventPattern<EventHandler<MovementEventArgs>, MovementEventArgs>(
                     convert,
                     e => this.Completed += e,
                     e => this.Completed -= e)

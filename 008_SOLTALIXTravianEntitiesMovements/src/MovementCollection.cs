@@ -3,8 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reactive.Linq;
 using SOLTALIX.Extensions;
-using SOLTALIX.HtmlParser;
+using HtmlAgilityPack;
 using SOLTALIX.Travian;
 
 namespace SOLTALIX.Travian.Entities.Movements
@@ -44,7 +45,7 @@ namespace SOLTALIX.Travian.Entities.Movements
 
             // Wraps the private MovementEventArgs event declared below, not the base change
             // notifications. A handler is attached only while a subscription is alive.
-            this.Completeds = from evnt in Observable.FromEvent<EventHandler<MovementEventArgs>, MovementEventArgs>(
+            this.Completeds = from evnt in Observable.FromEventPattern<EventHandler<MovementEventArgs>, MovementEventArgs>(
                 convert,
                 e => { this.CollectionChanged += e; },
                     e => this.CollectionChanged -= e)

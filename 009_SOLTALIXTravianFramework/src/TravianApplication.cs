@@ -4,6 +4,7 @@ using SOLTALIX.Extensions;
 using SOLTALIX.Travian.Entities;
 using SOLTALIX.Travian.Entities.Gameplay;
 using System;
+using System.Reactive.Subjects;
 
 namespace SOLTALIX.Travian.Framework
 {

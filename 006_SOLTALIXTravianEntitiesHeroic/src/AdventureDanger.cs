@@ -1,0 +1,8 @@
+namespace SOLTALIX.Travian.Entities.Heroic
+{
+    public enum AdventureDanger
+    {
+        Normal,
+        Dangerous
+    }
+}

@@ -1,0 +1,7 @@
+namespace SOLTALIX.Travian.Entities.Military
+{
+    public enum ArmyType
+    {
+        Home
+    }
+}

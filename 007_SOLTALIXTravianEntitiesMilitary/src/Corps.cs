@@ -1,0 +1,11 @@
+namespace SOLTALIX.Travian.Entities.Military
+{
+    public enum Corps
+    {
+        Offensive,
+        CavalryOffensive,
+        Defense,
+        Village,
+        Other
+    }
+}

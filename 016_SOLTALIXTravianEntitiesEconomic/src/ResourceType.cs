@@ -1,0 +1,10 @@
+namespace SOLTALIX.Travian.Entities.Economic
+{
+    public enum ResourceType
+    {
+        Lumber,
+        Clay,
+        Iron,
+        Crop
+    }
+}
