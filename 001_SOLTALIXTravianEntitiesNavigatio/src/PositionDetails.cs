@@ -1,7 +1,7 @@
 using System;
-using System.Diagnostics.Contracts;
 using System.Linq;
 using SOLTALIX.Communication;
+using SOLTALIX.Extensions;
 using SOLTALIX.Travian.Entities.Gameplay;
 using HtmlAgilityPack;
 
@@ -19,7 +19,7 @@ namespace SOLTALIX.Travian.Entities.Navigation
         /// </summary>
         public PositionDetails(ISiteBrowser siteBrowser)
         {
-            Contract.Requires<ArgumentNullException>(siteBrowser != null);
+            siteBrowser.EnsureNotNull();
 
             this.siteBrowser = siteBrowser;
             Player = new PlayerLink(this.siteBrowser);
@@ -68,9 +68,19 @@ namespace SOLTALIX.Travian.Entities.Navigation
 
         #region Operations
 
+        /// <summary>
+        /// Reads the details from the position details page; a village without the capital
+        /// marker gets an empty IsCapital.
+        /// </summary>
         public void Update(HtmlNode fromNode)
         {
+            Name = fromNode.SelectSingleNode(T4XPathes.PositionNameFromDetails).InnerText.RemoveTrashSymbols().Trim();
+            Location = fromNode.SelectSingleNode(T4XPathes.PositionCoordinatesFromDetails).InnerText.ToPoint();
 
+            HtmlNode capitalNode = fromNode.SelectSingleNode(T4XPathes.PositionCapitalFromDetails);
+            IsCapital = capitalNode == null ? string.Empty : capitalNode.InnerText;
+
+            Player.Update(fromNode.SelectSingleNode(T4XPathes.PositionOwnerFromDetails));
         }
 
         #endregion

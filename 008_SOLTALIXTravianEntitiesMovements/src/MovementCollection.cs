@@ -70,9 +70,10 @@ namespace SOLTALIX.Travian.Entities.Movements
 
         public void Tick()
         {
-            // Indexed loop because a movement that completes removes itself from the list inside
-            // its own Tick, which a foreach enumerator would not survive.
-            for (int i = 0; i < movements.Count; i++)
+            // Indexed loop from the end because a movement that completes removes itself from the
+            // list inside its own Tick, which a foreach enumerator would not survive and which
+            // would shift the movements after it to an index already ticked.
+            for (int i = movements.Count - 1; i >= 0; i--)
             {
                 Movement movement = movements[i];
                 movement.Tick();

@@ -47,9 +47,12 @@ namespace SOLTALIX.Travian.Framework
             get { return this.travianSession; }
         }
 
+        /// <summary>
+        /// The application keeps no current path, so a copy and a save as write the same file.
+        /// </summary>
         public void SaveAsSession(string path, bool saveAsCopy)
         {
-
+            SaveSession(path);
         }
 
         public void SaveSession(string path)

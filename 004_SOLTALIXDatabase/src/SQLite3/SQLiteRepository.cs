@@ -396,7 +396,7 @@ namespace SOLTALIX.Database.SQLite3
                               {typeof (long), "bigint"},
                               {typeof (bool), "bit"},
                               {typeof (string), "nvarchar(255)"},
-                              {typeof (float), "real"},
+                              {typeof (float), "single"},
                               {typeof (double), "float"},
                               {typeof (decimal), "decimal"},
                               {typeof (DateTime), "datetime"},
@@ -517,8 +517,9 @@ namespace SOLTALIX.Database.SQLite3
         {
             IEnumerable<System.Reflection.PropertyInfo> propertyList = typeof (T).GetEntityFieldProperties();
 
-            // The id is left out of SET because it is the key; its parameter is still added so
-            // WHERE [id] = @id can bind it.
+            // The id is left out of SET because it is the key; its parameter is still added with
+            // the others, and again under the name WHERE [id] = @id uses, since parameter names
+            // are matched case-sensitively.
             string parameters = string.Join(", ",
                                             propertyList
                                                       .Where(p => p.Name.ToUpperInvariant() != "ID")
@@ -542,6 +543,7 @@ namespace SOLTALIX.Database.SQLite3
                                                           Serialize(propertyInfo.GetValue(item, null)));
                 }
 
+                updateCommand.Parameters.AddWithValue("@id", item.Id);
                 updateCommand.CommandType = CommandType.Text;
                 // An id with no stored row updates nothing and raises no error, yet subscribers
                 // are still told of the update.
@@ -625,7 +627,7 @@ namespace SOLTALIX.Database.SQLite3
                 string.Format(CultureInfo.InvariantCulture,
                               "Property '{0}' from type '{1}' can not map at the existing table. {2}.",
                               propertyInfo.Name,
-                              propertyInfo.MemberType,
+                              propertyInfo.ReflectedType,
                               string.Format(CultureInfo.InvariantCulture,
                                             "Expected '{0}' type",
                                             typeMapping[propertyInfo.PropertyType])));
