@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Reactive.Subjects;
 using System.Threading;
-using System.Threading.Tasks;
 using SOLTALIX.Communication;
 using SOLTALIX.Communication.Controls.ViewModels;
 using SOLTALIX.Database.SQLite3;
@@ -85,7 +84,9 @@ namespace SOLTALIX.Tests
 
             var raisedOn = new List<SynchronizationContext>();
             viewModel.Navigations.CollectionChanged += (s, e) => raisedOn.Add(SynchronizationContext.Current);
-            Task.Run(() => browser.Navigated.OnNext("dorf1.php")).Wait();
+            var browserThread = new Thread(() => browser.Navigated.OnNext("dorf1.php"));
+            browserThread.Start();
+            browserThread.Join();
 
             Assert.Equal(new SynchronizationContext[] {context}, raisedOn);
             Assert.Equal(new[] {"dorf1.php"}, viewModel.Navigations);
