@@ -153,34 +153,25 @@ namespace SOLTALIX.Tests
         [Fact]
         public void CulturesWithAFolderAreOfferedAndSwitched()
         {
-            string programFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
-            Directory.CreateDirectory(Path.Combine(programFolder, "de"));
-            var uiCulture = Thread.CurrentThread.CurrentUICulture;
-            var culture = Thread.CurrentThread.CurrentCulture;
-            try
-            {
-                var manager = new LocalizationManager(new SQLiteRepository(Path.Combine(folder, "global.sqlite")));
-                var changed = new List<string>();
-                manager.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            Languages.WithGermanFolder(() =>
+                {
+                    var manager = new LocalizationManager(new SQLiteRepository(Path.Combine(folder, "global.sqlite")));
+                    var changed = new List<string>();
+                    manager.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
-                Assert.Contains(new CultureInfo("de"), manager.AvailableLocalies);
-                Assert.DoesNotContain(new CultureInfo("fr"), manager.AvailableLocalies);
+                    Assert.Contains(new CultureInfo("de"), manager.AvailableLocalies);
+                    Assert.DoesNotContain(new CultureInfo("fr"), manager.AvailableLocalies);
 
-                manager.CurrentCulture = new CultureInfo("de-AT");
-                Assert.Equal(new CultureInfo("de"), manager.CurrentCulture);
-                Assert.Equal(new CultureInfo("de"), Thread.CurrentThread.CurrentUICulture);
-                Assert.Equal(new CultureInfo("de"), Thread.CurrentThread.CurrentCulture);
-                Assert.Equal(new[] {"CurrentCulture"}, changed);
+                    manager.CurrentCulture = new CultureInfo("de-AT");
+                    Assert.Equal(new CultureInfo("de"), manager.CurrentCulture);
+                    Assert.Equal(new CultureInfo("de"), Thread.CurrentThread.CurrentUICulture);
+                    Assert.Equal(new CultureInfo("de"), Thread.CurrentThread.CurrentCulture);
+                    Assert.Equal(new[] {"CurrentCulture"}, changed);
 
-                manager.CurrentCulture = new CultureInfo("fr-FR");
-                Assert.Null(manager.CurrentCulture);
-                Assert.Equal(new CultureInfo("fr-FR"), Thread.CurrentThread.CurrentUICulture);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentUICulture = uiCulture;
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
+                    manager.CurrentCulture = new CultureInfo("fr-FR");
+                    Assert.Null(manager.CurrentCulture);
+                    Assert.Equal(new CultureInfo("fr-FR"), Thread.CurrentThread.CurrentUICulture);
+                });
         }
     }
 }

@@ -118,30 +118,21 @@ namespace SOLTALIX.Tests
         [Fact]
         public void LanguageChangeReachesTheViewModel()
         {
-            string programFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
-            Directory.CreateDirectory(Path.Combine(programFolder, "de"));
-            var uiCulture = Thread.CurrentThread.CurrentUICulture;
-            var culture = Thread.CurrentThread.CurrentCulture;
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sqlite");
-            try
-            {
-                var manager = new LocalizationManager(new SQLiteRepository(path));
-                var viewModel = new LocalizationManagerViewModel(manager);
-                var changed = new List<string>();
-                viewModel.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            Languages.WithGermanFolder(() =>
+                {
+                    var manager = new LocalizationManager(new SQLiteRepository(path));
+                    var viewModel = new LocalizationManagerViewModel(manager);
+                    var changed = new List<string>();
+                    viewModel.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
-                Assert.Contains(new CultureInfo("de"), viewModel.AvailableLocalies);
-                viewModel.CurrentCulture = new CultureInfo("de");
+                    Assert.Contains(new CultureInfo("de"), viewModel.AvailableLocalies);
+                    viewModel.CurrentCulture = new CultureInfo("de");
 
-                Assert.Equal(new CultureInfo("de"), manager.CurrentCulture);
-                Assert.Equal(new[] {"CurrentCulture"}, changed);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentUICulture = uiCulture;
-                Thread.CurrentThread.CurrentCulture = culture;
-                File.Delete(path);
-            }
+                    Assert.Equal(new CultureInfo("de"), manager.CurrentCulture);
+                    Assert.Equal(new[] {"CurrentCulture"}, changed);
+                });
+            File.Delete(path);
         }
     }
 }
