@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -47,6 +48,10 @@ namespace SOLTALIX.Tests
         {
             Assert.True(new Point(3, 4) == new Point(3, 4));
             Assert.True(new Point(3, 4) != new Point(4, 3));
+            Assert.Contains(new Point(3, 4), new HashSet<Point> {new Point(3, 4)});
+            Point none = null;
+            Assert.True(new Point(3, 4) != none);
+            Assert.True(none == null);
             Assert.Equal(1.4, new Point(0, 0).Distance(new Point(1, 1)));
             Assert.Equal(0, new Point(3, 4).CompareTo(new Point(0, 5)));
             Assert.True(new Point(1, 1).CompareTo(new Point(0, 5)) < 0);
@@ -101,6 +106,10 @@ namespace SOLTALIX.Tests
         {
             Assert.Equal(new Id(7), Id.Parse("7"));
             Assert.True(Id.Parse("7") == new Id(7));
+            Assert.Contains(Id.Parse("7"), new HashSet<Id> {new Id(7)});
+            Id none = null;
+            Assert.True(none == null);
+            Assert.True(none != new Id(7));
             Assert.True(new Id(3).CompareTo(new Id(7)) < 0);
             Assert.Throws<FormatException>(() => Id.Parse("seven"));
         }

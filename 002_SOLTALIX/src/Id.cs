@@ -38,8 +38,6 @@ namespace SOLTALIX
             if (object.ReferenceEquals (id, null)) {
                 return false;
             }
-            // Equal values mean equal ids, yet GetHashCode below stays per reference, so hashed
-            // collections treat equal ids as distinct.
             return Value == id.Value;
         }
 
@@ -61,18 +59,20 @@ namespace SOLTALIX
 
         public override int GetHashCode ()
         {
-            return base.GetHashCode ();
+            return value.GetHashCode ();
         }
 
         public static bool operator == (Id m1, Id m2)
         {
-            // A null left operand throws NullReferenceException; a null right operand gives false.
+            // Two nulls are equal; a null and an id are not.
+            if (object.ReferenceEquals (m1, null))
+                return object.ReferenceEquals (m2, null);
             return m1.Equals (m2);
         }
 
         public static bool operator != (Id m1, Id m2)
         {
-            return !m1.Equals (m2);
+            return !(m1 == m2);
         }
 
         #endregion

@@ -74,8 +74,10 @@ namespace SOLTALIX
 
         public static bool operator == (Point lsh, Point rsh)
         {
-            // Compares the raw nullable fields, so two empty points are equal; a null operand
-            // throws NullReferenceException.
+            // Compares the raw nullable fields, so two empty points are equal; two nulls are
+            // equal, a null and a point are not.
+            if (object.ReferenceEquals (lsh, null) || object.ReferenceEquals (rsh, null))
+                return object.ReferenceEquals (lsh, rsh);
             return lsh.x == rsh.x && lsh.y == rsh.y;
         }
 
@@ -112,9 +114,8 @@ namespace SOLTALIX
 
         public override int GetHashCode ()
         {
-            // Reference-based hash, so points that are equal can hash differently in dictionaries
-            // and sets.
-            return base.GetHashCode ();
+            // From the same raw fields that == compares, so equal points hash alike.
+            return (x.GetHashCode () * 397) ^ y.GetHashCode ();
         }
 
         public override string ToString ()
