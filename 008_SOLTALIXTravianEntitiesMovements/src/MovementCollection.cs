@@ -116,11 +116,11 @@ namespace SOLTALIX.Travian.Entities.Movements
                     var coontent = new HtmlDocument();
                     coontent.LoadHtml(content.InnerHtml);
 
-                    var movementsNodes = details.DocumentNode.SelectNodes("//tr ");
+                    var movementsNodes = tableNode.SelectNodes(".//tr ");
                     bool first = true;
                     foreach (var movementNode in movementsNodes)
                     {
-                        // The first matched row is skipped; only the rows after it are parsed.
+                        // The table's first row is its heading; only the rows after it are parsed.
                         if (first)
                         {
                             first = false;
