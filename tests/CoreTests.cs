@@ -96,7 +96,7 @@ namespace SOLTALIX.Tests
 
             Assert.Equal("page", stream.ReadString());
             Assert.Equal(0, stream.Position);
-            Assert.Equal("page" + Environment.NewLine, stream.Copy().ReadString());
+            Assert.Equal("page", stream.Copy().ReadString());
             Assert.Equal(Encoding.UTF8.GetBytes("page"), stream.ReadBytes());
             Assert.Equal(string.Empty, ((Stream) null).ReadString());
         }

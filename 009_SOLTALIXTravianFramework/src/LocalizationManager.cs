@@ -58,8 +58,8 @@ namespace SOLTALIX.Travian.Framework
         private void SetCurrentCulture(CultureInfo newCultureInfo)
         {
             // get culture or its fallback if it doesn't exists
-            currentCulture = availableLocalies.SingleOrDefault(c => c.LCID == newCultureInfo.LCID) ??
-                             availableLocalies.SingleOrDefault(c => c.LCID == newCultureInfo.Parent.LCID);
+            currentCulture = availableLocalies.SingleOrDefault(c => c.Name == newCultureInfo.Name) ??
+                             availableLocalies.SingleOrDefault(c => c.Name == newCultureInfo.Parent.Name);
 
             // With no exact or parent match, the current culture stays null but the thread still
             // uses the requested culture.

@@ -8,15 +8,9 @@ namespace SOLTALIX.Extensions
         {
             source.EnsureNotNull ();
 
-            // The copy is text written back through a UTF-8 writer with an added line break, so
-            // binary data and exact length are not preserved.
+            // The bytes from the source's position on, unchanged.
             Stream copy = new MemoryStream ();
-
-            var streamReader = new StreamReader (source);
-            var streamWriter = new StreamWriter (copy);
-            string content = streamReader.ReadToEnd ();
-            streamWriter.WriteLine (content);
-            streamWriter.Flush ();
+            source.CopyTo (copy);
 
             // Rewound so the caller reads from the start.
             copy.Seek (0, SeekOrigin.Begin);

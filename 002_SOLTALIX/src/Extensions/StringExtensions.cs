@@ -21,9 +21,12 @@ namespace SOLTALIX.Extensions
 
         public static string GetStringBeforeValue (this string source, int beforeValue)
         {
-            // Cuts at the first occurrence of the value's first character, not at the whole value;
-            // "a1b 12" with 12 gives "a". If that character is absent, Remove gets -1 and throws.
-            int valueIndexInSource = source.IndexOf (beforeValue.ToString () [0]);
+            // Cuts at the first occurrence of the whole value; "a1b 12" with 12 gives "a1b". Text
+            // without the value is kept whole.
+            int valueIndexInSource = source.IndexOf (beforeValue.ToString ());
+            if (valueIndexInSource < 0) {
+                return source.Trim ();
+            }
 
             string result = source.Remove (valueIndexInSource, source.Length - valueIndexInSource);
             return result.Trim ();

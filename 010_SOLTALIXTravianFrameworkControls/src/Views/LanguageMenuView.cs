@@ -10,7 +10,7 @@ namespace SOLTALIX.Travian.Framework.Controls.Views
 {
     /// <summary>
     /// Language submenu built once from the available cultures; the checked item reflects the
-    /// culture current at construction.
+    /// current culture.
     /// </summary>
     public class LanguageMenuView : MenuItem
     {
@@ -38,7 +38,7 @@ namespace SOLTALIX.Travian.Framework.Controls.Views
                         Command = new DelegateCommand<System.Globalization.CultureInfo>(ChangeCulture),
                         CommandParameter = cultureInfo,
                         IsCheckable = true,
-                        IsChecked = cultureInfo.LCID == localizationManagerViewModel.CurrentCulture.LCID
+                        IsChecked = cultureInfo.Equals(localizationManagerViewModel.CurrentCulture)
                     });
             }
         }
@@ -46,6 +46,11 @@ namespace SOLTALIX.Travian.Framework.Controls.Views
         private void ChangeCulture(System.Globalization.CultureInfo newCulture)
         {
             this.localizationManagerViewModel.CurrentCulture = newCulture;
+            // A checkable item toggles itself on a click: only the new culture's item stays checked.
+            foreach (MenuItem item in this.Items)
+            {
+                item.IsChecked = newCulture.Equals(item.CommandParameter);
+            }
             // The notice follows the change because already built text is not reloaded until
             // restart.
             MessageBox.Show(FrameworkMenuResources.MessageText);
