@@ -10,9 +10,9 @@ namespace SOLTALIX.Threading
         private readonly int defaultTimeout;
 
         /// <summary>
-        /// -1 means wait forever, as with Monitor.TryEnter's infinite timeout.
+        /// Waits forever, as with Monitor.TryEnter's infinite timeout.
         /// </summary>
-        public Locker() : this(-1)
+        public Locker() : this(Timeout.Infinite)
         {
         }
 
@@ -67,7 +67,7 @@ namespace SOLTALIX.Threading
             private static void InternalValidateTimeout(int timeout, string paramName, string errorTemplate)
             {
                 // Any value from -1 to int.MaxValue passes; e.g. -2 is rejected, -1 is infinite.
-                if (timeout < 0 && timeout != -1)
+                if (timeout < 0 && timeout != Timeout.Infinite)
                 {
                     string error = string.Format(CultureInfo.InvariantCulture, errorTemplate, int.MaxValue);
                     throw new ArgumentOutOfRangeException(paramName, error);
