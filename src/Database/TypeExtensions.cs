@@ -56,10 +56,9 @@ namespace SOLTALIX.Database
                                       propertyInfo.Name));
                 }
 
-                PropertyInfo info = propertyInfo;
                 // The type must match exactly; a nullable int, for example, is rejected because
                 // only int is listed.
-                if (!availableTypes.Any(t => t == info.PropertyType))
+                if (!availableTypes.Any(t => t == propertyInfo.PropertyType))
                 {
                     throw new InvalidEntityTypeException(
                         string.Format(CultureInfo.InvariantCulture,

@@ -73,8 +73,7 @@ namespace SOLTALIX.Extensions
                 seconds = int.Parse (matchOfTimeSpan.Value);
             }
 
-            TimeSpan timeSpan = TimeSpan.FromSeconds (minutes * 60 + hours * 3600 + seconds);
-            return timeSpan;
+            return TimeSpan.FromSeconds (minutes * 60 + hours * 3600 + seconds);
         }
 
         public static Point ToPoint (this string source)
@@ -100,8 +99,6 @@ namespace SOLTALIX.Extensions
                     return new Point (int.MinValue, int.MinValue);
                 }
 
-                var resultPoint = Point.Empty;
-
                 var x = -1;
                 var y = -1;
 
@@ -114,8 +111,7 @@ namespace SOLTALIX.Extensions
 
                 y = int.Parse (matchY.Value[0] == '-' ? matchY.Value : matchY.Value.Substring (1, matchY.Value.Length - 1));
 
-                resultPoint = new Point (x, y);
-                return resultPoint;
+                return new Point (x, y);
 
             } else {
                 // Short form "(x|y)": X is everything between '(' and '|', Y between '|' and ')'.

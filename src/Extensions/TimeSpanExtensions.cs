@@ -6,8 +6,7 @@ namespace SOLTALIX.Extensions
     {
         public static TimeSpan Inc (this TimeSpan timeSpan)
         {
-            timeSpan = timeSpan.Add( TimeSpan.FromSeconds(1));
-            return timeSpan;
+            return timeSpan.Add( TimeSpan.FromSeconds(1));
         }
 
         public static TimeSpan Dec (this TimeSpan timeSpan)
@@ -19,8 +18,7 @@ namespace SOLTALIX.Extensions
                 return timeSpan;
             }
 
-            timeSpan = timeSpan.Add (TimeSpan.FromSeconds (-1));
-            return timeSpan;
+            return timeSpan.Add (TimeSpan.FromSeconds (-1));
         }
 
         public static bool IsPositive (this TimeSpan timeSpan)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using SOLTALIX.Extensions;
 using SOLTALIX.Presentation;
@@ -17,10 +18,10 @@ namespace SOLTALIX.Communication.Controls.ViewModels
             this.siteBrowser = siteBrowser;
             // The subscription is never disposed, so the site browser keeps this view model alive
             // for as long as it publishes.
-            this.siteBrowser.WhenNavigated.Subscribe(navi =>
+            this.siteBrowser.WhenNavigated.Subscribe(navigation =>
             {
                 // Each navigation is appended, duplicates included; the list only grows.
-                Navigations.Add(navi);
+                Navigations.Add(navigation);
                 // Raised after the add so observers of the property see the new entry.
                 PublishPropertyChanged("Navigations");
             });
@@ -28,7 +29,7 @@ namespace SOLTALIX.Communication.Controls.ViewModels
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public System.Collections.ObjectModel.ObservableCollection<string> Navigations
+        public ObservableCollection<string> Navigations
         {
             get { return this.navigations; }
         }

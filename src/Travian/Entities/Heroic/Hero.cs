@@ -86,9 +86,8 @@ namespace SOLTALIX.Travian.Entities.Heroic
 
         public void UpdateInfo()
         {
-            // The result of this lookup is never read. Only the header is refreshed, and skills,
-            // health, experience, level, speed and adventures keep their defaults.
-            var htmlnodeTests = this.htmlDocument.DocumentNode.SelectSingleNode(T4XPathes.PlayerNameFromAnyPage);
+            // Only the header is refreshed; skills, health, experience, level, speed and adventures
+            // keep their defaults.
             this.HeroHeader.UpdateInfo();
         }
 

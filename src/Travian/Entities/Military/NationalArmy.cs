@@ -11,9 +11,9 @@ namespace SOLTALIX.Travian.Entities.Military
     /// </summary>
     public class NationalArmy : Army, IXmlPersist
     {
-        private readonly Travian.Entities.TravNations nation;
+        private readonly TravNations nation;
 
-        public NationalArmy(Travian.Entities.TravNations nation)
+        public NationalArmy(TravNations nation)
         {
             this.nation = nation;
             // The nation value is assumed to start at 1. Nation 1 gives classes 1 to 10, and

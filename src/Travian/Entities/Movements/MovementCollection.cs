@@ -101,20 +101,16 @@ namespace SOLTALIX.Travian.Entities.Movements
 
                 foreach (var tableNode in tables)
                 {
-                    var idd = tableNode.Attributes["id"];
-                    if(idd == null || idd.Value.Trim() != "movements") continue;
+                    var tableId = tableNode.Attributes["id"];
+                    if(tableId == null || tableId.Value.Trim() != "movements") continue;
                     // Child 0 and child 1 are read below, so a table with fewer children is
                     // skipped.
                     if(tableNode.ChildNodes.Count < 2) continue;
 
                     var headers = tableNode.ChildNodes[0];
-                    var headerz = new HtmlDocument();
-                    headerz.LoadHtml(headers.InnerHtml);
-                    var header = headerz.DocumentNode.SelectNodes("//th ").FirstOrDefault();
-
-                    var content = tableNode.ChildNodes[1];
-                    var coontent = new HtmlDocument();
-                    coontent.LoadHtml(content.InnerHtml);
+                    var headerDocument = new HtmlDocument();
+                    headerDocument.LoadHtml(headers.InnerHtml);
+                    var header = headerDocument.DocumentNode.SelectNodes("//th ").FirstOrDefault();
 
                     var movementsNodes = tableNode.SelectNodes(".//tr ");
                     bool first = true;
@@ -127,28 +123,28 @@ namespace SOLTALIX.Travian.Entities.Movements
                             continue;
                         }
 
-                        var moveMent = ParseMovements(movementNode);
+                        var parsedMovement = ParseMovements(movementNode);
                         // A movement is added only when none of its type exists, so
                         // SingleOrDefault never sees two. A later row of the same type overwrites
                         // the earlier one's data.
-                        Movement existedMovement = this.movements.SingleOrDefault(m => m.Type == moveMent.Type);
+                        Movement existedMovement = this.movements.SingleOrDefault(m => m.Type == parsedMovement.Type);
                         if (existedMovement == null)
                         {
-                            this.movements.Add(moveMent);
-                            moveMent.Completeds.Subscribe(MovementCompleted);
+                            this.movements.Add(parsedMovement);
+                            parsedMovement.Completeds.Subscribe(MovementCompleted);
                         }
                         else
                         {
-                            existedMovement.UpdateInfo(moveMent.Type, moveMent.Duration, moveMent.FullName, moveMent.Count, moveMent.IsToVillage, moveMent.Title);
+                            existedMovement.UpdateInfo(parsedMovement.Type, parsedMovement.Duration, parsedMovement.FullName, parsedMovement.Count, parsedMovement.IsToVillage, parsedMovement.Title);
                         }
                     }
                 }
             }
 
-            var rootNodeX = htmlDocument.DocumentNode.SelectSingleNode(T4XPathes.VillageMovementsFromOverview);
+            var boardNode = htmlDocument.DocumentNode.SelectSingleNode(T4XPathes.VillageMovementsFromOverview);
             // Without the board node the previous BoardTitle is kept.
-            if (rootNodeX == null) return;
-            this.BoardTitle = rootNodeX.ChildNodes[0].InnerText.RemoveTrashSymbols();
+            if (boardNode == null) return;
+            this.BoardTitle = boardNode.ChildNodes[0].InnerText.RemoveTrashSymbols();
         }
 
         private void MovementCompleted(MovementEventArgs e)
